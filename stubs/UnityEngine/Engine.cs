@@ -173,7 +173,7 @@ namespace UnityEngine
             List<MonoBehaviour> scripts = GameObject.all.SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
             foreach (string method in new[] { "Start", "FixedUpdate", "Update", "OnGUI" })
             {
-                foreach (MonoBehaviour script in scripts.Where(s => s.enabled && (method == "Start" ? !s.started : method != "FixedUpdate" || Time.deltaTime > 0)))
+                foreach (MonoBehaviour script in scripts.Where(s => s.enabled && (method == "Start" ? !s.started : s.started && (method != "FixedUpdate" || Time.deltaTime > 0))))
                 {
                     script.started = true;
                     Call(script, method);
