@@ -68,7 +68,7 @@ public class EnemyAttack : MonoBehaviour
         timer = 0.0f;
         if(playerHealth.currentHealth > 0)
         {
-            playerHealth.TakedDamage(1); 
+            playerHealth.TakedDamage(attackDamage); 
         }
     }
     

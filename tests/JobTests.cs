@@ -123,16 +123,16 @@ public class JobTests
         Assert.False(animator.GetBool("Attack"));
         game.Run("enter");
         Assert.True(animator.GetBool("Attack"));
-        Assert.Equal(99, health.currentHealth);
+        Assert.Equal(95, health.currentHealth);
         game.Run("wait 0.52");
-        Assert.Equal(98, health.currentHealth);
+        Assert.Equal(90, health.currentHealth);
         game.Run("exit");
         game.Run("wait 1");
         Assert.False(animator.GetBool("Attack"));
-        Assert.Equal(98, health.currentHealth);
+        Assert.Equal(90, health.currentHealth);
         game.enemy.GetComponent<EnemyHealth>().currHealth = 0;
         game.Run("enter");
-        Assert.Equal(98, health.currentHealth);
+        Assert.Equal(90, health.currentHealth);
     }
 
     [Fact]
