@@ -14,7 +14,7 @@ public class CountDown : MonoBehaviour
     private float restSeconds;
     private int roundResSeconds;
     private int displaySeconds;
-    private int dispalyMinutes;
+    private int displayMinutes;
     private int damageValue = 5;
     private int extraTime;
     public Slider timeSlider;
@@ -65,8 +65,8 @@ public class CountDown : MonoBehaviour
 
         displaySeconds = roundResSeconds % 60;
 
-        dispalyMinutes = roundResSeconds / 60;
-        text.text = string.Format("{0:00} : {1:00}", dispalyMinutes, displaySeconds);
+        displayMinutes = roundResSeconds / 60;
+        text.text = string.Format("{0:00} : {1:00}", displayMinutes, displaySeconds);
     }
 
     void PlaySound(int clip)
