@@ -7,12 +7,12 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test plays a fresh scene, built and driven as example/ does.
-public class JobTests
+public class GameTests
 {
     private readonly SceneHost game;
     private readonly CameraTP tp;
 
-    public JobTests()
+    public GameTests()
     {
         Engine.Reset();
         game = new();
